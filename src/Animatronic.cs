@@ -111,7 +111,7 @@ namespace belviLix
         /// </summary>
         public bool Attaquer(bool porteOuvert)
         {
-            if (Piece == "attaque" && !porteOuvert)
+            if (Piece == "attaque" && porteOuvert)
             {
                 Piece = PieceInitiale;
                 Jumpsrcare = true;

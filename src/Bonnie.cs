@@ -38,7 +38,7 @@ namespace belviLix
             }
             else if (Piece == "2A")
             {
-                indexTabPieceSuivante = [4, 6];
+                indexTabPieceSuivante = [5, 6];
             }
             else if (Piece == "attaque")
             {

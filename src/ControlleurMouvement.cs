@@ -29,9 +29,7 @@ namespace belviLix
             _view.MouvementAnimotronic += OportuniterMouvement;
             _view.MouvementFreddy += OportuniterMouvementFreddy;
             _view.ChangementHeure += ChangementIa;
-            // ChangementIa is added before InitialiserIa, so the hour bump runs first and is then
-            // overwritten on nights 2 to 6.
-            _view.ChangementHeure += InitialiserIa;
+            _view.ChangementNuit += InitialiserIa;
         }
 
 
@@ -165,7 +163,7 @@ namespace belviLix
             }
             else
             {
-                if (!_animatronics[3].Attaquer(_view.PorteGaucheOuvert))
+                if (!_animatronics[3].Attaquer(_view.PorteDroitOuvert))
                 {
                     _animatronics[3].ChangerPiece();
                 }
@@ -191,10 +189,10 @@ namespace belviLix
             else if(sender is Foxy)
             {
                 // Foxy's pictures use ids 0 to 3 from his room, always shown with the "1C" image
-                // folder.
+                // folder; id 4 is his attack.
                 if(_animatronics[2].Piece == "attaque")
                 {
-                    AfficherMouvement(2, 3);
+                    AfficherMouvement(2, 4);
                 }
                 else if(_animatronics[2].Piece == "1C")
                 {
@@ -219,7 +217,7 @@ namespace belviLix
 
         public void AfficherMouvement(int i, int id)
         {
-            // No call here passes 4, so this branch is not reached by the shown code.
+            // Foxy's attack room passes 4: he attacks as soon as he gets there.
             if(id == 4)
             {
                 Attaque(2);

@@ -30,8 +30,8 @@ namespace belviLix
             else if (Piece == "4B")
             {
                 // Despite the order in MoveSet, 4B leads back to 7 (index 2) or on to attack
-                // (index 4).
-                indexTabPieceSuivante = [2, 4];
+                // (index 5).
+                indexTabPieceSuivante = [2, 5];
             }
             else if(Piece == "4A")
             {
