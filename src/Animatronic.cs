@@ -13,7 +13,7 @@ namespace belviLix
         protected int[] indexTabPieceSuivante;
         private int _niveauIA;
         private int _nbActuelle;
-        private bool _jumpsrcare;
+        private bool _jumpscare;
         private string piece;
         private string pieceInitiale;
         private bool _camStall;
@@ -43,7 +43,7 @@ namespace belviLix
 
         public int NbActuelle { get => _nbActuelle; private set => _nbActuelle = value; }
 
-        public bool Jumpsrcare { get => _jumpsrcare; protected set => _jumpsrcare = value; }
+        public bool Jumpscare { get => _jumpscare; protected set => _jumpscare = value; }
 
         public string Piece { get => piece; protected set 
             { 
@@ -114,7 +114,7 @@ namespace belviLix
             if (Piece == "attaque" && porteOuvert)
             {
                 Piece = PieceInitiale;
-                Jumpsrcare = true;
+                Jumpscare = true;
                 return true;
             }
             return false;

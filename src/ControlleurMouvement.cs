@@ -145,7 +145,7 @@ namespace belviLix
                 }               
             }
             // Jumpscare values go from 1 to 4, one more than the list index.
-            if (_animatronics[i].Jumpsrcare)
+            if (_animatronics[i].Jumpscare)
             {
                 _view.Jumpscare = i + 1;
             }
@@ -167,7 +167,7 @@ namespace belviLix
                 {
                     _animatronics[3].ChangerPiece();
                 }
-                if (_animatronics[3].Jumpsrcare)
+                if (_animatronics[3].Jumpscare)
                 {
                     _view.Jumpscare = 4;
                 }
