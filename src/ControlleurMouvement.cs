@@ -115,20 +115,20 @@ namespace belviLix
         }
 
         public void Attaque(int i) {
-            bool camOuvert = false;
+            bool attaqueReussie = false;
             // Bonnie and Foxy come through the left door, Chica through the right.
             if (i == 0 || i == 2)
             {
-                camOuvert = _animatronics[i].Attaquer(_view.PorteGaucheOuvert);
+                attaqueReussie = _animatronics[i].Attaquer(_view.PorteGaucheOuvert);
             }
             else
             {
-                camOuvert = _animatronics[i].Attaquer(_view.PorteDroitOuvert);
+                attaqueReussie = _animatronics[i].Attaquer(_view.PorteDroitOuvert);
             }
 
             // A false result means the door was shut: the animatronic moves on from the attack
             // room.
-            if (!camOuvert)
+            if (!attaqueReussie)
             {
                 _animatronics[i].ChangerPiece();
                 if (i == 2)
