@@ -95,14 +95,12 @@ namespace belviLix
         public void ChangerPiece()
         {
             CreeTab();                       
-            int num = 0;
             int indexTab = 0;            
             if (VerificationSanitaire())
             {                
                 // The upper bound is exclusive, so every entry in the table can be picked.
                 indexTab = rng.Next(0, indexTabPieceSuivante.Length);
-                num = indexTabPieceSuivante[indexTab];  
-                Piece = MoveSet[num];
+                Piece = MoveSet[indexTabPieceSuivante[indexTab]];
             }
         }
         /// <summary>
